@@ -55,7 +55,7 @@ public class GameManager : MonoBehaviour
             // The stored time is parsed back using the same minutes:seconds:milliseconds layout it
             // is written in, so a minutes value above 59 fails to parse and any new time counts as
             // a record.
-            if (TimeSpan.TryParseExact(PlayerPrefs.GetString("recordTime", "00:00:000"), "mm:ss:fff", null, out TimeSpan result))
+            if (TimeSpan.TryParseExact(PlayerPrefs.GetString("recordTime", "00:00:000"), @"mm\:ss\:fff", null, out TimeSpan result))
             {
                 if (result > span)
                 {
