@@ -46,7 +46,7 @@ public class GameManager : MonoBehaviour
         }
         // The winning value is increment * 111, for example 888 when increment is 8, reached after
         // 111 correct picks.
-        if (num == increment * 111)
+        if (num == increment * 111 && sum + increment == num)
         {
             gameOver = true;
             bool newRecor = false;
@@ -57,7 +57,7 @@ public class GameManager : MonoBehaviour
             // a record.
             if (TimeSpan.TryParseExact(PlayerPrefs.GetString("recordTime", "00:00:000"), @"mm\:ss\:fff", null, out TimeSpan result))
             {
-                if (result > span)
+                if (result > span || PlayerPrefs.GetInt("recordValue", 0) < num)
                 {
                     newRecor = true;
                 }

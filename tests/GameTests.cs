@@ -22,7 +22,7 @@ public class GameTests
     [Fact]
     public void RightPickEachTurnWinsAtIncrementTimes111()
     {
-        GameManager game = Load("59:00:000", 0);
+        GameManager game = Load("00:00:000", 0);
         Assert.Equal("0 + 8 = ?", game.sumText.text);
         bool shuffled = false;
         for (int sum = 0; !game.gameOverPanel.activeSelf; sum += 8)
@@ -40,9 +40,9 @@ public class GameTests
     [Fact]
     public void WinKeepsAFasterRecordAndReplacesAnUnreadableOne()
     {
-        foreach ((string recordTime, int expected) in new[] { ("00:00:000", 5), ("75:00:000", 888) })
+        foreach ((string recordTime, int expected) in new[] { ("00:00:000", 999), ("75:00:000", 888) })
         {
-            GameManager game = Load(recordTime, 5);
+            GameManager game = Load(recordTime, 999);
             for (int sum = 0; !game.gameOverPanel.activeSelf; sum += 8)
             {
                 Click(sum + 8);
@@ -54,12 +54,14 @@ public class GameTests
     [Fact]
     public void WrongPickEndsTheRoundAndSavesOnlyAHigherScore()
     {
-        foreach ((int recordValue, int expected) in new[] { (100, 100), (0, 16) })
+        foreach ((int recordValue, int sum, int expected) in new[] { (100, 16, 100), (0, 872, 872) })
         {
             GameManager game = Load("05:00:000", recordValue);
-            Click(8);
-            Click(16);
-            Click(17);
+            for (int number = 8; number <= sum; number += 8)
+            {
+                Click(number);
+            }
+            Click(sum + 16);
             Assert.Equal("Game Over", game.title.text);
             Assert.EndsWith("\n" + expected, game.panelRecord.text);
             Assert.Equal(recordValue == expected, game.panelRecord.text.Contains("05:00:000"));
