@@ -11,7 +11,7 @@ public class MonoBehaviour
 {
     public void SendMessage(string methodName)
     {
-        GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(this, null);
+        GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(this, null);
     }
 }
 
