@@ -49,7 +49,7 @@ public class GameManager : MonoBehaviour
         if (num == increment * 111 && sum + increment == num)
         {
             gameOver = true;
-            bool newRecor = false;
+            bool newRecord = false;
             TimeSpan span = DateTime.Now.Subtract(startTime);
 
             // The stored time is parsed back using the same minutes:seconds:milliseconds layout it
@@ -59,14 +59,14 @@ public class GameManager : MonoBehaviour
             {
                 if (result > span || PlayerPrefs.GetInt("recordValue", 0) < num)
                 {
-                    newRecor = true;
+                    newRecord = true;
                 }
             }
             else
             {
-                newRecor = true;
+                newRecord = true;
             }
-            if (newRecor)
+            if (newRecord)
             {
                 PlayerPrefs.SetString("recordTime", String.Format("{0:00}:{1:00}:{2:000}", (int)span.TotalMinutes, span.Seconds, span.Milliseconds));
                 PlayerPrefs.SetInt("recordValue", num);
